@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Data;
+using System.Data.SqlClient;
+using System.Configuration;
+using BridaRel.DATA;
+
+namespace BridaRel.DA
+{
+    public class Pro_SellTypeDA
+    {
+        private String _ConSTR;
+        public Pro_SellTypeDA()
+        {
+            _ConSTR =
+              ConfigurationManager.ConnectionStrings
+                ["MyConstring"].ConnectionString;
+        }
+
+
+
+        public List<Pro_SellTypeDATA> FindAllPro_SellType(
+         String Criteria)
+        {
+            List<Pro_SellTypeDATA> list =
+                  new List<Pro_SellTypeDATA>();
+                using (SqlConnection theConnection =
+               new SqlConnection(_ConSTR))
+                {
+                    using (SqlCommand theCommand =
+                          new SqlCommand())
+                    {
+                        theCommand.Connection = theConnection;
+                        theCommand.CommandType = CommandType.Text;
+                        theCommand.CommandText =
+                         " SELECT     TOP (100) PERCENT Pro_SellTypeId, ProductId , SellTypeId , Price   FROM         dbo.Pro_SellType ";
+
+                        theCommand.CommandText += Criteria;
+                        theCommand.Parameters.Clear();
+
+
+                        try
+                        {
+                            // Open the data connection.
+                            theConnection.Open();
+                            using (SqlDataReader theReader =
+                                   theCommand.ExecuteReader())
+                            {
+                                int Pro_SellTypeIDCol =
+                                     theReader.GetOrdinal("Pro_SellTypeId");
+                                int ProductIdCol =
+                                          theReader.GetOrdinal("ProductId");
+                                int SellTypeIdCol =
+                                         theReader.GetOrdinal("SellTypeId");
+                                int PriceCol =
+                                   theReader.GetOrdinal("Price");
+                              
+
+                                while (theReader.Read())
+                                {
+                                    Pro_SellTypeDATA double_pass_reg =
+                                      new Pro_SellTypeDATA();
+                                    if (!theReader.IsDBNull(Pro_SellTypeIDCol))
+                                        double_pass_reg.Pro_SellTypeId =
+                                           Convert.ToInt32(theReader[Pro_SellTypeIDCol]);
+                                    if (!theReader.IsDBNull(ProductIdCol))
+                                        double_pass_reg.ProductId =
+                                         Convert.ToInt32(theReader[ProductIdCol]);
+                                    if (!theReader.IsDBNull(SellTypeIdCol))
+                                        double_pass_reg.SellTypeId =
+                                      Convert.ToInt32(theReader[SellTypeIdCol]);
+                                    if (!theReader.IsDBNull(PriceCol))
+                                        double_pass_reg.Price =
+                                    Convert.ToDecimal(theReader[PriceCol]);
+
+                                  
+                                    list.Add(double_pass_reg);
+                                }
+                            }
+                        }
+                        catch (Exception)
+                        {
+                        }
+                    }
+                }
+            return list;
+        }
+
+
+
+    }
+}
