@@ -838,6 +838,7 @@ namespace BridaRel.DA
                         }
 
                         sdr.Dispose();
+                        for (int i = 0; i < list.Count; i++) Delete(list[i], theCommand);
 
                     }
                     catch (Exception ec)

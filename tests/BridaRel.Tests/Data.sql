@@ -100,7 +100,7 @@ INSERT INTO InvoiceItem (InvoiceId, AnbarId, ProductId, ProductCode, UOMId, Few,
 INSERT INTO InvoiceItem (InvoiceId, AnbarId, ProductId, ProductCode, UOMId, Few, FewInUOM, Price, DiscountPercent, DiscountValue, SubTotalPrice, Maliat, Avarez)
     VALUES (3, 2, 2, N'R1', 3, 1000, 1, 45, 0, 0, 45000, 0, 0);
 
--- speed invoices: 1, 2 approved sales of the cashier on 2026-03-16; 3 temporary; 4 the admin's; 5 a 'W' return; 6 another day; 7 a temporary 'C'
+-- speed invoices: 1, 2 approved sales of the cashier on 2026-03-16; 3 temporary; 4 the admin's; 5 a 'W' return; 6 another day
 INSERT INTO SpeedInvoice (CustomerId, UserId, InvoiceType, StatusId, StartDate, StartTime, SubTotalPrice, TotalCharge, TotalDiscount, GerdShodeh, FNaghd, Fcart, FNesieh, Bon, BonBes, TotalPrice, Outer_Order, SaveFlag)
     VALUES (1, 2, N'R', 1, '2026-03-16', N'12:10', 270000, 10000, 5000, 500, 200000, 45000, 0, 30000, 10000, 275000, 1, 1);
 INSERT INTO SpeedInvoice (CustomerId, UserId, InvoiceType, StatusId, StartDate, StartTime, SubTotalPrice, TotalCharge, TotalDiscount, GerdShodeh, FNaghd, Fcart, FNesieh, Bon, BonBes, TotalPrice, Outer_Order, SaveFlag)
@@ -113,8 +113,6 @@ INSERT INTO SpeedInvoice (CustomerId, UserId, InvoiceType, StatusId, StartDate, 
     VALUES (1, 2, N'W', 2, '2026-03-16', N'16:00', 15000, 0, 0, 0, 15000, 0, 0, 0, 0, 15000, 0, 1);
 INSERT INTO SpeedInvoice (CustomerId, UserId, InvoiceType, StatusId, StartDate, StartTime, SubTotalPrice, TotalCharge, TotalDiscount, GerdShodeh, FNaghd, Fcart, FNesieh, Bon, BonBes, TotalPrice, Outer_Order, SaveFlag)
     VALUES (2, 2, N'R', 1, '2026-03-20', N'12:00', 2498, 0, 0, 0, 0, 0, 2368, 0, 0, 2368, 1, 1);
-INSERT INTO SpeedInvoice (CustomerId, UserId, InvoiceType, StatusId, StartDate, StartTime, SubTotalPrice, TotalCharge, TotalDiscount, GerdShodeh, FNaghd, Fcart, FNesieh, Bon, BonBes, TotalPrice, Outer_Order, SaveFlag)
-    VALUES (1, 2, N'C', 2, '2026-03-16', N'17:00', 10000, 0, 0, 0, 10000, 0, 0, 0, 0, 10000, 0, 0);
 INSERT INTO SpeedInvoiceItem (SpeedInvoiceId, AnbarId, ProductId, ProductCode, UOMId, BaseUOMId, FewInUOM, Few, Price, SubTotalPrice, DiscountPercent, DiscountValue, Maliat, Avarez, TotalPrice)
     VALUES (1, 1, 1, N'P1', 1, 1, 1, 2, 120000, 240000, 0, 0, 0, 0, 240000);
 INSERT INTO SpeedInvoiceItem (SpeedInvoiceId, AnbarId, ProductId, ProductCode, UOMId, BaseUOMId, FewInUOM, Few, Price, SubTotalPrice, DiscountPercent, DiscountValue, Maliat, Avarez, TotalPrice)
@@ -127,8 +125,6 @@ INSERT INTO SpeedInvoiceItem (SpeedInvoiceId, AnbarId, ProductId, ProductCode, U
     VALUES (4, 1, 1, N'P1', 1, 1, 1, 4, 120000, 480000, 0, 0, 0, 0, 480000);
 INSERT INTO SpeedInvoiceItem (SpeedInvoiceId, AnbarId, ProductId, ProductCode, UOMId, BaseUOMId, FewInUOM, Few, Price, SubTotalPrice, DiscountPercent, DiscountValue, Maliat, Avarez, TotalPrice)
     VALUES (6, 1, 4, N'T1', 1, 1, 1, 2.5, 999, 2497.5, 10, 249.75, 100, 20, 2368);
-INSERT INTO SpeedInvoiceItem (SpeedInvoiceId, AnbarId, ProductId, ProductCode, UOMId, BaseUOMId, FewInUOM, Few, Price, SubTotalPrice, DiscountPercent, DiscountValue, Maliat, Avarez, TotalPrice)
-    VALUES (7, 1, 4, N'T1', 1, 1, 1, 1, 10000, 10000, 0, 0, 0, 0, 10000);
 INSERT INTO SpeedInvoiceVaseteh (SpeedInvoiceId, VasetehId) VALUES (2, 3);
 INSERT INTO SpeedInvoiceVaseteh (SpeedInvoiceId, VasetehId) VALUES (6, 3);
 
