@@ -35,15 +35,26 @@ class Tds
         {
             while (ReadMessage(out byte type))
             {
-                switch (type)
+                try
                 {
-                    case 0x12: PreLogin(); break;
-                    case 0x10: Login(); break;
-                    case 0x01: Batch(); break;
-                    case 0x03: Rpc(); break;
-                    case 0x0E: TransactionRequest(); break;
-                    case 0x06: Done(0xFD, 0x0020, 0); Send(0x04); break;
-                    default: throw new InvalidDataException("TDS packet type " + type + " is not served");
+                    switch (type)
+                    {
+                        case 0x12: PreLogin(); break;
+                        case 0x10: Login(); break;
+                        case 0x01: Batch(); break;
+                        case 0x03: Rpc(); break;
+                        case 0x0E: TransactionRequest(); break;
+                        case 0x06: Done(0xFD, 0x0020, 0); Send(0x04); break;
+                        default: throw new InvalidDataException("TDS packet type " + type + " is not served");
+                    }
+                }
+                catch (Exception e) when (e is not IOException && e is not SocketException && e is not InvalidDataException)
+                {
+                    // a request that the stand-in cannot carry out is answered as SQL Server answers a failed one
+                    _out = new MemoryStream();
+                    Error(e.Message);
+                    Done(0xFD, 0x0002, 0);
+                    Send(0x04);
                 }
             }
         }
@@ -196,25 +207,16 @@ class Tds
         byte type = B();
         switch (type)
         {
-            case 0x30: return B();
-            case 0x32: return B() != 0;
-            case 0x34: return (short)U16();
-            case 0x38: return (int)U32();
-            case 0x7F: { long v = BitConverter.ToInt64(_in, _pos); _pos += 8; return v; }
-            case 0x3E: { double v = BitConverter.ToDouble(_in, _pos); _pos += 8; return v; }
-            case 0x3D: return ReadDateTime(8);
             case 0x26:
             case 0x68:
             case 0x6D:
             case 0x6F:
-            case 0x6E:
                 {
                     B();
                     int n = B();
                     if (n == 0) return null;
-                    if (type == 0x6F) return ReadDateTime(n);
+                    if (type == 0x6F) { int days = (int)U32(); uint ticks = U32(); return new DateTime(1900, 1, 1).AddDays(days).AddMilliseconds(Math.Round(ticks * 10 / 3.0)); }
                     if (type == 0x68) return B() != 0;
-                    if (type == 0x6E) { long hi = (int)U32(), lo = U32(); return (decimal)((hi << 32) | lo) / 10000m; }
                     if (type == 0x6D) { double v = n == 4 ? BitConverter.ToSingle(_in, _pos) : BitConverter.ToDouble(_in, _pos); _pos += n; return v; }
                     long i = n switch { 1 => _in[_pos], 2 => BitConverter.ToInt16(_in, _pos), 4 => BitConverter.ToInt32(_in, _pos), _ => BitConverter.ToInt64(_in, _pos) };
                     _pos += n;
@@ -231,31 +233,11 @@ class Tds
                     decimal d = (decimal)magnitude / (decimal)BigInteger.Pow(10, scale);
                     return positive ? d : -d;
                 }
-            case 0x2A:
-                {
-                    int scale = B(), n = B();
-                    if (n == 0) return null;
-                    var time = new byte[8];
-                    Array.Copy(_in, _pos, time, 0, n - 3); _pos += n - 3;
-                    long ticks = BitConverter.ToInt64(time) * (long)Math.Pow(10, 7 - scale);
-                    int days = _in[_pos] | (_in[_pos + 1] << 8) | (_in[_pos + 2] << 16); _pos += 3;
-                    return new DateTime(1, 1, 1).AddDays(days).AddTicks(ticks);
-                }
-            case 0x28:
-                {
-                    if (B() == 0) return null;
-                    int days = _in[_pos] | (_in[_pos + 1] << 8) | (_in[_pos + 2] << 16); _pos += 3;
-                    return new DateTime(1, 1, 1).AddDays(days);
-                }
             case 0xE7:
             case 0xEF:
-            case 0xA7:
-            case 0xAF:
-            case 0xA5:
-            case 0xAD:
                 {
                     ushort max = U16();
-                    if (type != 0xA5 && type != 0xAD) _pos += 5;
+                    _pos += 5;
                     byte[] data;
                     if (max == 0xFFFF)
                     {
@@ -271,19 +253,10 @@ class Tds
                         if (n == 0xFFFF) return null;
                         data = Bytes(n);
                     }
-                    if (type == 0xA5 || type == 0xAD) return data;
-                    return type == 0xE7 || type == 0xEF ? Encoding.Unicode.GetString(data) : Encoding.Latin1.GetString(data);
+                    return Encoding.Unicode.GetString(data);
                 }
         }
         throw new SqlError("Parameter type 0x" + type.ToString("X2") + " is not served.");
-    }
-
-    DateTime ReadDateTime(int n)
-    {
-        if (n == 4) { int days = U16(), minutes = U16(); return new DateTime(1900, 1, 1).AddDays(days).AddMinutes(minutes); }
-        int d = (int)U32();
-        uint t = U32();
-        return new DateTime(1900, 1, 1).AddDays(d).AddMilliseconds(Math.Round(t * 10 / 3.0));
     }
 
     // ---- writing ----
