@@ -48,7 +48,7 @@ class Session : IDisposable
     List<Result> ExecuteStatement(List<Node> statement, Dictionary<string, object> parameters)
     {
         var s = TSql.Solid(statement);
-        if (s[0].Is("SET") || s[0].Is("GO")) return new List<Result>();
+        if (s[0].Is("SET")) return new List<Result>();
         if (s[0].Is("CREATE") && (s[1].Is("PROCEDURE") || s[1].Is("PROC")))
         {
             string name = ProcedureName(s, 2, out _);

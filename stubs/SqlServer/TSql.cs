@@ -213,17 +213,13 @@ static class TSql
         {
             case "decimal": case "numeric":
                 return new Unit("TSQL_ROUND(" + expr + ", " + (size.Count > 1 ? size[1] : "0") + ")", false);
-            case "money": case "smallmoney":
+            case "money":
                 return new Unit("TSQL_ROUND(" + expr + ", 4)", false);
             case "int": case "bigint": case "smallint": case "tinyint": case "bit":
                 return new Unit("CAST(" + expr + " AS INTEGER)", false);
             case "float": case "real":
                 return new Unit("CAST(" + expr + " AS REAL)", false);
-            case "datetime": case "smalldatetime": case "datetime2":
-                return new Unit("TSQL_DATETIME(" + expr + ")", false);
-            case "date":
-                return new Unit("TSQL_DATE(" + expr + ")", false);
-            case "char": case "varchar": case "nchar": case "nvarchar": case "text": case "ntext":
+            case "char": case "varchar": case "nchar": case "nvarchar":
                 return new Unit("CAST(" + expr + " AS TEXT)", true);
         }
         throw new SqlError("Type " + name + " is not a defined system type.");
@@ -247,7 +243,7 @@ static class TSql
             {
                 "decimal" or "numeric" => "REAL DECIMAL_" + (size.Count > 0 ? size[0] : "18") + "_" + (size.Count > 1 ? size[1] : "0"),
                 "money" => "REAL DECIMAL_19_4",
-                "char" or "varchar" or "nchar" or "nvarchar" or "text" or "ntext" => type + " COLLATE TSQL",
+                "char" or "varchar" or "nchar" or "nvarchar" => type + " COLLATE TSQL",
                 _ => type,
             };
             columns.Add(column + " " + decl + string.Concat(tail.Select(x => " " + (x.Kind == K.Group ? GroupText(x) : x.Text))));
@@ -255,20 +251,14 @@ static class TSql
         return string.Concat(Units(items.Take(at).ToList()).Select(u => u.Text)) + "(" + string.Join(", ", columns) + ")";
     }
 
-    // SQL Server's rounding of CAST/CONVERT to decimal(p, s): half away from zero, on the decimal value.
+    // SQL Server's text comparison (case and trailing spaces ignored), its rounding of CAST/CONVERT to
+    // decimal(p, s) (half away from zero, on the decimal value) and GETDATE().
     public static void Register(SqliteConnection connection)
     {
         connection.CreateCollation("TSQL", (a, b) =>
             string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), CultureInfo.InvariantCulture, CompareOptions.IgnoreCase));
         connection.CreateFunction("TSQL_ROUND", (object x, long scale) =>
             x == null || x is DBNull ? null : (object)(double)Math.Round((decimal)Convert.ToDouble(x, CultureInfo.InvariantCulture), (int)scale, MidpointRounding.AwayFromZero));
-        connection.CreateFunction("TSQL_DATETIME", (object x) => x == null || x is DBNull ? null : NormalizeDate(Convert.ToString(x, CultureInfo.InvariantCulture)));
-        connection.CreateFunction("TSQL_DATE", (object x) =>
-        {
-            if (x == null || x is DBNull) return null;
-            string d = NormalizeDate(Convert.ToString(x, CultureInfo.InvariantCulture));
-            return d.Length == DateFormat.Length ? d.Substring(0, 10) + " 00:00:00.000" : d;
-        });
         connection.CreateFunction("GETDATE", () => DateTime.Now.ToString(DateFormat, CultureInfo.InvariantCulture));
     }
 }

@@ -274,11 +274,11 @@ class Tds
         }
         if (d.Contains("DATETIME") || d == "DATE") return (Col.DateTime, 0, 0);
         if (d == "BIGINT") return (Col.BigInt, 0, 0);
-        if (d == "SMALLINT" || d == "TINYINT") return (Col.SmallInt, 0, 0);
+        if (d == "SMALLINT") return (Col.SmallInt, 0, 0);
         if (d == "BIT") return (Col.Bit, 0, 0);
         if (d == "INT" || d == "INTEGER") return (Col.Int, 0, 0);
         if (d == "FLOAT") return (Col.Float, 0, 0);
-        if (d.Contains("CHAR") || d == "NTEXT") return (Col.NVarChar, 0, 0);
+        if (d.Contains("CHAR")) return (Col.NVarChar, 0, 0);
         // no declared type: the values say
         var values = rows.Select(r => r[column]).Where(v => v != null && v is not DBNull).ToList();
         if (values.Count == 0) return (Col.NVarChar, 0, 0);
