@@ -101,9 +101,9 @@ class Session : IDisposable
         }
         if (definition == null) throw new SqlError("Could not find stored procedure '" + name + "'.");
         var nodes = TSql.Lex(definition);
-        int index = 0, seen = 0;
-        while (seen < 3) if (nodes[index++].Kind != K.Space) seen++;
-        if (TSql.Solid(nodes)[2].Is("dbo")) { seen = 0; while (seen < 2) if (nodes[index++].Kind != K.Space) seen++; }
+        var solid = TSql.Solid(nodes);
+        ProcedureName(solid, 2, out int next);
+        int index = nodes.IndexOf(solid[next]);
         int at = nodes.FindIndex(index, n => n.Is("AS"));
         var header = nodes.Skip(index).Take(at - index).ToList();
         if (header.Count(n => n.Kind != K.Space) == 1 && header.First(n => n.Kind != K.Space).Kind == K.Group)
@@ -119,7 +119,7 @@ class Session : IDisposable
             parameters[p.Text] = value;
         }
         var body = nodes.Skip(at + 1).ToList();
-        var solid = TSql.Solid(body);
+        solid = TSql.Solid(body);
         if (solid.Count > 1 && solid[0].Is("BEGIN") && solid[^1].Is("END"))
         {
             body.Remove(solid[0]);

@@ -169,11 +169,11 @@ class Tds
         }
         try
         {
-            var named = parameters.Where(p => p.Name != "").ToDictionary(p => p.Name, p => p.Value);
             if (procedure == "sp_executesql")
                 Results(_session.ExecuteBatch((string)parameters[0].Value, parameters.Skip(2).ToDictionary(p => p.Name, p => p.Value)), 0xFF);
             else
-                Results(_session.ExecuteProcedure(procedure, named, parameters.Where(p => p.Name == "").Select(p => p.Value).ToList()), 0xFF);
+                Results(_session.ExecuteProcedure(procedure, parameters.Where(p => p.Name != "").ToDictionary(p => p.Name, p => p.Value),
+                    parameters.Where(p => p.Name == "").Select(p => p.Value).ToList()), 0xFF);
             Token(0x79, BitConverter.GetBytes(0), withLength: false);
             Done(0xFE, 0, 0);
         }
