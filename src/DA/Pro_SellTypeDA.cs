@@ -81,6 +81,7 @@ namespace BridaRel.DA
                         }
                         catch (Exception)
                         {
+                            throw;
                         }
                     }
                 }

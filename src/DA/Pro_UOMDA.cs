@@ -99,6 +99,7 @@ namespace BridaRel.DA
                         }
                         catch (Exception)
                         {
+                            throw;
                         }
                     }
                 }
@@ -192,6 +193,7 @@ namespace BridaRel.DA
                         }
                         catch (Exception)
                         {
+                            throw;
                         }
                     }
                 }

@@ -111,6 +111,7 @@ namespace BridaRel.DA
                         }
                         catch (Exception)
                         {
+                            throw;
                         }
                     }
                 }
@@ -157,6 +158,7 @@ namespace BridaRel.DA
                           }
                         catch (Exception)
                         {
+                            throw;
                         }
                     }
                 }

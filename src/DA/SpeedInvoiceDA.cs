@@ -91,6 +91,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ec)
                     {
+                        throw;
                     }//catch
 
                 }
@@ -700,6 +701,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ec)
                     {
+                        throw;
                     }//catch
 
                 }
@@ -742,26 +744,29 @@ namespace BridaRel.DA
                         }
 
                         sdr.Dispose();
-                      
+                        theCommand.Transaction = theConnection.BeginTransaction();
                         for (int i = 0; i < list.Count; i++)
                         {
                             Delete(list[i], theCommand);
 
                         }
+                        theCommand.Transaction.Commit();
 
                     }
                     catch (Exception ec)
                     {
+                        if (theCommand.Transaction != null) theCommand.Transaction.Rollback();
+                        throw;
                     }//catch
 
                 }
             }
 
-            DeleteTempFromPockectPc();
+            DeleteTempFromPockectPc(User_Id);
          
         }//DeleteOfSpeedMovaghatByUserId
 
-        private void DeleteTempFromPockectPc()
+        private void DeleteTempFromPockectPc(Int32 User_Id)
         {
             using (SqlConnection theConnection = new SqlConnection(_ConSTR))
             {
@@ -770,11 +775,15 @@ namespace BridaRel.DA
                 {
                     theCommand.Connection = theConnection;
                     theCommand.CommandType = CommandType.Text;
-                    theCommand.CommandText = "Delete From SpeedInvoice where InvoiceType='C'";
+                    String UsersPocketPcInvoices = " where SpeedInvoiceId in (select SpeedInvoiceId from SpeedInvoice where InvoiceType='C' AND UserId=@UserId);";
+                    theCommand.CommandText = "Delete From SpeedInvoiceItem" + UsersPocketPcInvoices +
+                        " Delete From SpeedInvoiceAdjustment" + UsersPocketPcInvoices +
+                        " Delete From SpeedInvoiceVaseteh" + UsersPocketPcInvoices +
+                        " Delete From SpeedInvoice where InvoiceType='C' AND UserId=@UserId";
 
 
                     theCommand.Parameters.Clear();
-                    
+                    theCommand.Parameters.AddWithValue("@UserId", User_Id);
 
                     try
                     {
@@ -784,6 +793,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ec)
                     {
+                        throw;
                     }//catch
 
                 }
@@ -838,17 +848,21 @@ namespace BridaRel.DA
                         }
 
                         sdr.Dispose();
+                        theCommand.Transaction = theConnection.BeginTransaction();
                         for (int i = 0; i < list.Count; i++) Delete(list[i], theCommand);
+                        theCommand.Transaction.Commit();
 
                     }
                     catch (Exception ec)
                     {
+                        if (theCommand.Transaction != null) theCommand.Transaction.Rollback();
+                        throw;
                     }//catch
 
                 }
             }
 
-            DeleteTempFromPockectPc();
+            DeleteTempFromPockectPc(User_Id);
         }//DeleteOfSpeedMovaghatOfPocketPcByUserId
 
         private IList<ForooshRoozanehDTO> FindForooshRoozanehDTO(Int32 _UserId, String _InvoiceType,String _MiladiFromDate)

@@ -184,6 +184,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                 }
             }
@@ -252,6 +253,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                 }
             }
@@ -367,6 +369,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                 }
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.Linq;
 using Xunit;
 
@@ -55,6 +56,9 @@ namespace BridaRel.Tests
             var none = _service.GetReportDafaterResultManghool(" AND (dbo.SanadDetail.Col_Code = '999')");
             Assert.Equal(0m, none.SumBed);
             Assert.Equal(0m, none.SumBes);
+
+            Assert.ThrowsAny<SqlException>(() => _service.FindReportDafaterResult(" AND (NoSuchColumn = 1)"));
+            Assert.ThrowsAny<SqlException>(() => _service.GetReportDafaterResultManghool(" AND (NoSuchColumn = 1)"));
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Data.SqlClient;
 using System.Linq;
 using Xunit;
 
@@ -35,6 +36,7 @@ namespace BridaRel.Tests
             Assert.Equal("", accounts[1].Shaba);
             Assert.False(accounts[1].IsActive);
             Assert.False(accounts[1].HasShaba);
+            Assert.Equal("POS-9", new DA.BankAccountsDA().GetById(1).PosSerial);
         }
 
         [Fact]
@@ -117,6 +119,24 @@ namespace BridaRel.Tests
         {
             Assert.Equal(new[] { "Evening" }, _service.FindAllShift(" WHERE ShiftId = 2").Select(s => s.ShiftName));
             Assert.Equal(2, _service.FindAllShift("").Count);
+        }
+
+        [Fact]
+        public void ACriteriaThatNamesNoColumn_FailsTheListJobs_InsteadOfAnsweringAnEmptyList()
+        {
+            string criteria = " WHERE (NoSuchColumn = 1)";
+            Assert.ThrowsAny<SqlException>(() => _service.FindAllUsers(criteria));
+            Assert.ThrowsAny<SqlException>(() => _service.FindAllCustomer(criteria));
+            Assert.ThrowsAny<SqlException>(() => _service.FindAllAnbar(criteria));
+            Assert.ThrowsAny<SqlException>(() => _service.FindAllProduct(criteria));
+            Assert.ThrowsAny<SqlException>(() => _service.FindAllProductMainGroup(criteria));
+            Assert.ThrowsAny<SqlException>(() => _service.FindAllProductSubGroup(criteria));
+            Assert.ThrowsAny<SqlException>(() => _service.FindAllPro_SellType(criteria));
+            Assert.ThrowsAny<SqlException>(() => _service.FindAllProductCodes(criteria));
+            Assert.ThrowsAny<SqlException>(() => _service.FindAllProduct_Anbar(criteria));
+            Assert.ThrowsAny<SqlException>(() => _service.FindAllSarfasl(criteria));
+            Assert.ThrowsAny<SqlException>(() => _service.FindRealSarfaslIdName(criteria));
+            Assert.ThrowsAny<SqlException>(() => _service.FindAllShift(criteria));
         }
     }
 }

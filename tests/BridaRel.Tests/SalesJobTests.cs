@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.Linq;
 using Xunit;
 
@@ -98,6 +99,16 @@ namespace BridaRel.Tests
         }
 
         [Fact]
+        public void ACriteriaThatNamesNoColumn_FailsTheSalesLists_InsteadOfAnsweringAnEmptyList()
+        {
+            Assert.ThrowsAny<SqlException>(() => _service.GetInvoiceItemList(" WHERE (NoSuchColumn = 1)"));
+            Assert.ThrowsAny<SqlException>(() => _service.GetForoshResult(" WHERE (NoSuchColumn = 1)"));
+            Assert.ThrowsAny<SqlException>(() => _service.FindAllSpeedInvoiceKolli(" WHERE (NoSuchColumn = 1)"));
+            Assert.ThrowsAny<SqlException>(() => _service.FindAllSpeedInvoiceJozeeItems(" WHERE (NoSuchColumn = 1)"));
+            Assert.ThrowsAny<SqlException>(() => _service.FindVasetehOuterTasviehCount(" AND (NoSuchColumn = 1)"));
+        }
+
+        [Fact]
         public void FindVasetehOuterTasviehCount_CountsOuterOrdersOnCreditWithACourier()
         {
             Assert.Equal(2, _service.FindVasetehOuterTasviehCount(""));
@@ -105,7 +116,7 @@ namespace BridaRel.Tests
         }
 
         [Fact]
-        public void DeleteOfSpeedMovaghatByUserId_RemovesTheUsersTemporaryInvoicesOfThatDayWithTheirRows_ThenEveryPocketPcHeader()
+        public void DeleteOfSpeedMovaghatByUserId_RemovesTheUsersTemporaryInvoicesOfThatDay_AndTheUsersPocketPcInvoices_WithTheirRows()
         {
             int temporary = SpeedInvoice(3, "D", 2, "2026-03-18");
             Insert("INSERT INTO SpeedInvoiceAdjustment (SpeedInvoiceId, Amount) VALUES (" + temporary + ", 10)");
@@ -114,10 +125,12 @@ namespace BridaRel.Tests
             int approved = SpeedInvoice(3, "D", 1, "2026-03-18");
             int otherDay = SpeedInvoice(3, "D", 2, "2026-03-19");
             int othersPocket = SpeedInvoice(1, "C", 1, "2026-03-18");
+            int approvedPocket = SpeedInvoice(3, "C", 1, "2026-03-19");
+            Insert("INSERT INTO SpeedInvoiceAdjustment (SpeedInvoiceId, Amount) VALUES (" + approvedPocket + ", 10)");
 
             _service.DeleteOfSpeedMovaghatByUserId(3, "D", "2026-03-18");
 
-            foreach (int gone in new[] { temporary, pocket })
+            foreach (int gone in new[] { temporary, pocket, approvedPocket })
             {
                 Assert.Equal(0, Count("SpeedInvoice", "SpeedInvoiceId = " + gone));
                 Assert.Equal(0, Count("SpeedInvoiceItem", "SpeedInvoiceId = " + gone));
@@ -125,7 +138,9 @@ namespace BridaRel.Tests
             Assert.Equal(0, Count("SpeedInvoiceAdjustment", "SpeedInvoiceId = " + temporary));
             Assert.Equal(0, Count("SpeedInvoiceVaseteh", "SpeedInvoiceId = " + temporary));
             Assert.Equal(2, Count("SpeedInvoice", "SpeedInvoiceId IN (" + approved + ", " + otherDay + ")"));
-            Assert.Equal(0, Count("SpeedInvoice", "SpeedInvoiceId = " + othersPocket));
+            Assert.Equal(0, Count("SpeedInvoiceAdjustment", "SpeedInvoiceId = " + approvedPocket));
+            Assert.Equal(1, Count("SpeedInvoice", "SpeedInvoiceId = " + othersPocket));
+            Assert.Equal(1, Count("SpeedInvoiceItem", "SpeedInvoiceId = " + othersPocket));
         }
 
         [Fact]

@@ -72,7 +72,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception)
                     {
-
+                        throw;
                     }
                 }
             }
@@ -145,7 +145,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception)
                     {
-
+                        throw;
                     }
                 }
             }

@@ -96,6 +96,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                 }
             }

@@ -49,7 +49,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception)
                     {
-
+                        throw;
                     }
                 }
             }

@@ -55,7 +55,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception)
                     {
-
+                        throw;
                     }
                 }
             }

@@ -16,6 +16,7 @@ namespace BridaRel.DATA
         bool _Jari_Hasaneh;
         string _Description;
         bool _Pos_Connected;
+        string _PosSerial;
         bool _IsActive;
         string _CartNumber;
         string _SahebHesab;
@@ -92,6 +93,12 @@ namespace BridaRel.DATA
         {
             get { return _Pos_Connected; }
             set { _Pos_Connected = value; }
+        }
+
+        public string PosSerial
+        {
+            get { return _PosSerial; }
+            set { _PosSerial = value; }
         }
 
         public bool IsActive

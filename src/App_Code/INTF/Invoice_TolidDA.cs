@@ -32,7 +32,7 @@ namespace BridaRel.DA
                     {
                         myConnection.Open();
                         Object lValue = myCommand.ExecuteScalar();
-                        if (lValue.ToString() == "")
+                        if (Convert.ToString(lValue) == "")
                         {
                             lResult = 1;
                         }
@@ -43,7 +43,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception e)
                     {
-
+                        throw;
                     }
                 }
 

@@ -55,6 +55,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception e)
                     {
+                        throw;
                     }
                 }
             }

@@ -104,6 +104,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception e)
                     {
+                        throw;
                     }
                 }
             }

@@ -51,6 +51,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception e)
                     {
+                        throw;
                     }
                 }
             }

@@ -53,6 +53,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception e)
                     {
+                        throw;
                     }
                 }
             }
@@ -101,6 +102,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception e)
                     {
+                        throw;
                     }
                 }
             }

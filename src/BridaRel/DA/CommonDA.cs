@@ -106,10 +106,10 @@ namespace BridaRel.DA
             int RetValue = 1;
             m_sqlcommand.CommandType = System.Data.CommandType.Text;
 
-            m_sqlcommand.CommandText = "SELECT     ISNULL(MAX(MessageId), 1) AS LastId " +
-                                        " FROM      Messages " ;
+            m_sqlcommand.CommandText = "SELECT     ISNULL(IDENT_CURRENT(@TableName), 1) AS LastId ";
 
             m_sqlcommand.Parameters.Clear();
+            m_sqlcommand.Parameters.AddWithValue("@TableName", TableName);
 
             m_sqlconn.Open();
             SqlDataReader rd;

@@ -233,6 +233,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
                 }
 
@@ -386,6 +387,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
 
                 }
@@ -457,6 +459,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
 
                 }
@@ -503,6 +506,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
 
                 }

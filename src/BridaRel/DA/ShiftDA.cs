@@ -65,6 +65,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
 
                 }

@@ -64,6 +64,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
                 }
             }

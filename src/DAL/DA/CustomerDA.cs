@@ -491,7 +491,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception)
                     {
-
+                        throw;
                     }
                 }
             }
@@ -767,7 +767,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception)
                     {
-
+                        throw;
                     }
                 }
             }
@@ -843,14 +843,14 @@ namespace BridaRel.DA
                             Rd.Read();
                             int _MandehCol = Rd.GetOrdinal("Mandeh");
 
-                            if (!Rd.IsDBNull(_MandehCol))
+                            if (Rd.HasRows && !Rd.IsDBNull(_MandehCol))
                                 ret_mandeh = Convert.ToDecimal(Rd[_MandehCol]);
 
                         }
                     }
                     catch (Exception)
                     {
-
+                        throw;
                     }
                 }
             }
@@ -889,7 +889,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception)
                     {
-
+                        throw;
                     }
                 }
             }

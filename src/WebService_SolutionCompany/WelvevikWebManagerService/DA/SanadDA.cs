@@ -114,6 +114,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
                 }
             }
@@ -241,6 +242,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
                 }
             }

@@ -50,6 +50,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                 }
             }

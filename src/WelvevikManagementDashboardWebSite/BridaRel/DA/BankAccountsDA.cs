@@ -29,10 +29,11 @@ namespace BridaRel.DA
             m_sqlcommand.CommandText = "SELECT     dbo.BankAccounts.AccountId, dbo.BankAccounts.BankId, dbo.BankAccounts.CustomerId,  dbo.BankAccounts.AccountNumber,  dbo.BankAccounts.Col_Code, dbo.BankAccounts.Moien_Code,  dbo.BankAccounts.Tafzili_Code, dbo.BankAccounts.Jari_Hasaneh,  dbo.BankAccounts.Description, dbo.Banks.BankName,  dbo.BankAccounts.BranchName, dbo.BankAccounts.BranchNumber,  dbo.BankAccounts.Pos_Connected, dbo.BankAccounts.PosSerial,  dbo.BankAccounts.IsActive ,  dbo.BankAccounts.CartNumber, dbo.BankAccounts.SahebHesab , dbo.BankAccounts.Shaba,  dbo.BankAccounts.HasShaba  FROM         dbo.BankAccounts INNER JOIN       dbo.Banks ON dbo.BankAccounts.BankId = dbo.Banks.BankId  where AccountId=@AccountId";
             m_sqlcommand.Parameters.Clear();
             m_sqlcommand.Parameters.AddWithValue("@AccountId", BankAccount_Id);
-            m_sqlconn.Open();
-            SqlDataReader dr = m_sqlcommand.ExecuteReader();
+            SqlDataReader dr = null;
             try
             {
+                m_sqlconn.Open();
+                dr = m_sqlcommand.ExecuteReader();
                 dr.Read();
                 int BankId = dr.GetOrdinal("BankId");
                 int BankName = dr.GetOrdinal("BankName");
@@ -65,6 +66,7 @@ namespace BridaRel.DA
                 if (!dr.IsDBNull(Jari_Hasaneh)) _BankAccountsDATA.Jari_Hasaneh = dr.GetBoolean(Jari_Hasaneh);
                 if (!dr.IsDBNull(Description)) _BankAccountsDATA.Description = dr.GetString(Description);
                 if (!dr.IsDBNull(Pos_Connected)) _BankAccountsDATA.Pos_Connected = dr.GetBoolean(Pos_Connected);
+                if (!dr.IsDBNull(PosSerial)) _BankAccountsDATA.PosSerial = dr.GetString(PosSerial);
                 if (!dr.IsDBNull(IsActive)) _BankAccountsDATA.IsActive = dr.GetBoolean(IsActive);
                 if (!dr.IsDBNull(CartNumber)) _BankAccountsDATA.CartNumber = dr.GetString(CartNumber);
                 if (!dr.IsDBNull(SahebHesab)) _BankAccountsDATA.SahebHesab = dr.GetString(SahebHesab);
@@ -75,6 +77,7 @@ namespace BridaRel.DA
             }
             catch (Exception ex)
             {
+                if (dr == null) throw;
                 dr.Close();
                 _BankAccountsDATA = null;
             }
@@ -93,10 +96,10 @@ namespace BridaRel.DA
             m_sqlcommand.CommandType = CommandType.Text;
             m_sqlcommand.CommandText = @" SELECT     TOP (100) PERCENT AccountId, BankId , CustomerId , BranchName ,BranchNumber,ISNULL(AccountNumber,'') as AccountNumber ,ISNULL(Col_Code,'') as Col_Code,  ISNULL(Moien_Code,'') as Moien_Code ,ISNULL(Tafzili_Code,'') as  Tafzili_Code ,Jari_Hasaneh,  ISNULL(Description ,'') as Description  ,Pos_Connected , ISNULL(IsActive,0) as IsActive ,ISNULL(CartNumber,'') as CartNumber, ISNULL(SahebHesab,'') as SahebHesab , ISNULL(HasShaba,0) as HasShaba  ,ISNULL(Shaba,'') as  Shaba  FROM         dbo.BankAccounts ";
             m_sqlcommand.Parameters.Clear();
-            m_sqlconn.Open();
-            SqlDataReader dr = m_sqlcommand.ExecuteReader();
             try
             {
+                m_sqlconn.Open();
+                SqlDataReader dr = m_sqlcommand.ExecuteReader();
                 while (dr.Read())
                 {
                     BankAccountsDATA _BankAccountsDATA = new BankAccountsDATA();
@@ -142,6 +145,7 @@ namespace BridaRel.DA
             }
             catch (Exception ex)
             {
+                throw;
             }
             finally
             {

@@ -30,10 +30,11 @@ namespace BridaRel.DA
             m_sqlcommand.CommandText = "select BankName from Banks where BankId=@id";
             m_sqlcommand.Parameters.Clear();
             m_sqlcommand.Parameters.AddWithValue("@id", Bank_Id);
-            m_sqlconn.Open();
-            SqlDataReader dr = m_sqlcommand.ExecuteReader();
+            SqlDataReader dr = null;
             try
             {
+                m_sqlconn.Open();
+                dr = m_sqlcommand.ExecuteReader();
                 dr.Read();
                 int BankName = dr.GetOrdinal("BankName");
                 _BanksDATA.BankId = Bank_Id;
@@ -42,6 +43,7 @@ namespace BridaRel.DA
             }
             catch (Exception ex)
             {
+                if (dr == null) throw;
                 dr.Close();
                 _BanksDATA = null;
             }
@@ -58,10 +60,10 @@ namespace BridaRel.DA
             m_sqlcommand.CommandType = CommandType.Text;
             m_sqlcommand.CommandText = @" SELECT     TOP (100) PERCENT BankId, BankName   FROM         dbo.Banks ";
             m_sqlcommand.Parameters.Clear();
-            m_sqlconn.Open();
-            SqlDataReader dr = m_sqlcommand.ExecuteReader();
             try
             {
+                m_sqlconn.Open();
+                SqlDataReader dr = m_sqlcommand.ExecuteReader();
                 while (dr.Read())
                 {
                     BanksDATA _BanksDATA = new BanksDATA();
@@ -80,6 +82,7 @@ namespace BridaRel.DA
             }
             catch (Exception ex)
             {
+                throw;
             }
             finally
             {
