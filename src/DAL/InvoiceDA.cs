@@ -385,7 +385,7 @@ namespace BridaRel.DA
             IList<LastProductPriceDTO> LastPriceList = FindLastPrice(" Where (dbo.InvoiceItem.ProductId = "
                        + ProductId
                        + ") AND (dbo.Invoice.InvoiceType = 'K' ) AND (dbo.Invoice.InvoiceDate<= '"
-                       + CommonDA.ShamsiToMiladi(_Date).ToString().Substring(0, 10) + "')");
+                       + CommonDA.ShamsiToMiladi(_Date).ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) + "')");
 
             if (LastPriceList.Count > 0)
                 Price = LastPriceList[0].Price;

@@ -158,6 +158,27 @@ namespace BridaRel.Tests
         }
 
         [Fact]
+        public void RetLastPurchasePriceForInvoice_TakesTheLastPurchaseUpToTheDay_OnAServerInAnyCulture()
+        {
+            foreach (string day in new[] { "2026-03-04", "2026-03-20" })
+            {
+                int invoice = Insert("INSERT INTO Invoice (InvoiceType, InvoiceNumber, InvoiceDate, TimeUser, CustomerId, SanadId, StatusId) VALUES (N'K', 9002, '" + day + "', N'08:00', 2, 1, 1)");
+                Insert("INSERT INTO InvoiceItem (InvoiceId, AnbarId, ProductId, UOMId, Few, FewInUOM, Price) VALUES (" + invoice + ", 2, 3, 3, 1, 1, " + (day == "2026-03-04" ? 18000 : 25000) + ")");
+            }
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            try
+            {
+                // 1404/12/14 is 5 March 2026
+                Assert.Equal(18000m, new DA.InvoiceDA().RetLastPurchasePriceForInvoice(3, "1404/12/14"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void AutoRestTolid_ProducesTheDaysSoldProductsThatHaveAFormula()
         {
             _service.AutoRestTolid(2, "R", "2026-03-16");
