@@ -775,11 +775,7 @@ namespace BridaRel.DA
                 {
                     theCommand.Connection = theConnection;
                     theCommand.CommandType = CommandType.Text;
-                    String UsersPocketPcInvoices = " where SpeedInvoiceId in (select SpeedInvoiceId from SpeedInvoice where InvoiceType='C' AND UserId=@UserId);";
-                    theCommand.CommandText = "Delete From SpeedInvoiceItem" + UsersPocketPcInvoices +
-                        " Delete From SpeedInvoiceAdjustment" + UsersPocketPcInvoices +
-                        " Delete From SpeedInvoiceVaseteh" + UsersPocketPcInvoices +
-                        " Delete From SpeedInvoice where InvoiceType='C' AND UserId=@UserId";
+                    theCommand.CommandText = "select SpeedInvoiceId from SpeedInvoice where InvoiceType='C' AND UserId=@UserId";
 
 
                     theCommand.Parameters.Clear();
@@ -788,7 +784,10 @@ namespace BridaRel.DA
                     try
                     {
                         theConnection.Open();
-                        theCommand.ExecuteNonQuery();
+                        IList<Int32> list = new List<Int32>();
+                        using (SqlDataReader sdr = theCommand.ExecuteReader())
+                            while (sdr.Read()) list.Add(Convert.ToInt32(sdr["SpeedInvoiceId"]));
+                        for (int i = 0; i < list.Count; i++) Delete(list[i], theCommand);
 
                     }
                     catch (Exception ec)
