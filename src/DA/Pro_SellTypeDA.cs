@@ -59,23 +59,23 @@ namespace BridaRel.DA
 
                                 while (theReader.Read())
                                 {
-                                    Pro_SellTypeDATA double_pass_reg =
+                                    Pro_SellTypeDATA theData =
                                       new Pro_SellTypeDATA();
                                     if (!theReader.IsDBNull(Pro_SellTypeIDCol))
-                                        double_pass_reg.Pro_SellTypeId =
+                                        theData.Pro_SellTypeId =
                                            Convert.ToInt32(theReader[Pro_SellTypeIDCol]);
                                     if (!theReader.IsDBNull(ProductIdCol))
-                                        double_pass_reg.ProductId =
+                                        theData.ProductId =
                                          Convert.ToInt32(theReader[ProductIdCol]);
                                     if (!theReader.IsDBNull(SellTypeIdCol))
-                                        double_pass_reg.SellTypeId =
+                                        theData.SellTypeId =
                                       Convert.ToInt32(theReader[SellTypeIdCol]);
                                     if (!theReader.IsDBNull(PriceCol))
-                                        double_pass_reg.Price =
+                                        theData.Price =
                                     Convert.ToDecimal(theReader[PriceCol]);
 
                                   
-                                    list.Add(double_pass_reg);
+                                    list.Add(theData);
                                 }
                             }
                         }

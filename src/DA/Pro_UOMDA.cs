@@ -66,34 +66,34 @@ namespace BridaRel.DA
 
                                 while (theReader.Read())
                                 {
-                                    Pro_UOMDATA double_pass_reg =
+                                    Pro_UOMDATA theData =
                                       new Pro_UOMDATA();
                                     if (!theReader.IsDBNull(Pro_UOMIDCol))
-                                        double_pass_reg.Pro_UOMId =
+                                        theData.Pro_UOMId =
                                            Convert.ToInt32(theReader[Pro_UOMIDCol]);
                                     if (!theReader.IsDBNull(ProductIdCol))
-                                        double_pass_reg.ProductId =
+                                        theData.ProductId =
                                           Convert.ToInt32(theReader[ProductIdCol]);
                                     if (!theReader.IsDBNull(UOMIdCol))
-                                        double_pass_reg.UOMId =
+                                        theData.UOMId =
                                         Convert.ToInt32(theReader[UOMIdCol]);
                                     if (!theReader.IsDBNull(ConvertionFactorCol))
-                                        double_pass_reg.ConvertionFactor =
+                                        theData.ConvertionFactor =
                                       Convert.ToDecimal(theReader[ConvertionFactorCol]);
                                     if (!theReader.IsDBNull(SalePriceCol))
-                                        double_pass_reg.SalePrice =
+                                        theData.SalePrice =
                                       Convert.ToDecimal(theReader[SalePriceCol]);
                                     if (!theReader.IsDBNull(ProductCodeCol))
-                                        double_pass_reg.ProductCode =
+                                        theData.ProductCode =
                                       theReader[ProductCodeCol].ToString();
                                     if (!theReader.IsDBNull(MasrafkonandehPriceCol))
-                                        double_pass_reg.MasrafkonandehPrice =
+                                        theData.MasrafkonandehPrice =
                                      Convert.ToDecimal(theReader[MasrafkonandehPriceCol]);
                                     if (!theReader.IsDBNull(PercentDiscountCol))
-                                        double_pass_reg.PercentDiscount =
+                                        theData.PercentDiscount =
                                     Convert.ToDecimal(theReader[PercentDiscountCol]);
                                    
-                                    list.Add(double_pass_reg);
+                                    list.Add(theData);
                                 }
                             }
                         }
@@ -108,7 +108,7 @@ namespace BridaRel.DA
         public Pro_UOMDATA GetByProductId_UOMId(
            int Product_Id ,int UOM_Id)
         {
-            Pro_UOMDATA double_pass_reg =
+            Pro_UOMDATA theData =
                     new Pro_UOMDATA();
 
                 using (SqlConnection theConnection =
@@ -157,30 +157,30 @@ namespace BridaRel.DA
                                
                                    
                                     if (!theReader.IsDBNull(Pro_UOMIDCol))
-                                        double_pass_reg.Pro_UOMId =
+                                        theData.Pro_UOMId =
                                            (Int32)(theReader[Pro_UOMIDCol]);
-                                    double_pass_reg.ProductId =
+                                    theData.ProductId =
                                           Product_Id;
-                                    double_pass_reg.UOMId =
+                                    theData.UOMId =
                                               UOM_Id;
 
 
                                     
 
                                     if (!theReader.IsDBNull(ConvertionFactorCol))
-                                        double_pass_reg.ConvertionFactor =
+                                        theData.ConvertionFactor =
                                       Convert.ToDecimal(theReader[ConvertionFactorCol]);
                                     if (!theReader.IsDBNull(SalePriceCol))
-                                        double_pass_reg.SalePrice =
+                                        theData.SalePrice =
                                       Convert.ToDecimal(theReader[SalePriceCol]);
                                     if (!theReader.IsDBNull(ProductCodeCol))
-                                        double_pass_reg.ProductCode =
+                                        theData.ProductCode =
                                       Convert.ToString(theReader[ProductCodeCol]);
                                     if (!theReader.IsDBNull(PercentDiscountCol))
-                                        double_pass_reg.PercentDiscount =
+                                        theData.PercentDiscount =
                                      Convert.ToDecimal(theReader[PercentDiscountCol]);
                                     if (!theReader.IsDBNull(MasrafkonandehPriceCol))
-                                        double_pass_reg.MasrafkonandehPrice =
+                                        theData.MasrafkonandehPrice =
                                     Convert.ToDecimal(theReader[MasrafkonandehPriceCol]);
 
                                    
@@ -197,7 +197,7 @@ namespace BridaRel.DA
                         }
                     }
                 }
-            return double_pass_reg;
+            return theData;
         }
        
     }

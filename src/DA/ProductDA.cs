@@ -70,7 +70,7 @@ namespace BridaRel.DA
                             int cmdMaliat = reader.GetOrdinal("Maliat");
                             int cmdAvarez = reader.GetOrdinal("Avarez");
                             int cmdPercentDiscount = reader.GetOrdinal("PercentDiscount");
-                            int cmdPercentTamamShodehAfterMaliatAvarez = reader.GetOrdinal("PhiTamamShodehAfterMaliatAvarez");
+                            int cmdPhiTamamShodehAfterMaliatAvarez = reader.GetOrdinal("PhiTamamShodehAfterMaliatAvarez");
                             int cmdMasrafkonandehPrice = reader.GetOrdinal("MasrafkonandehPrice");
 
                             while (reader.Read())
@@ -95,7 +95,7 @@ namespace BridaRel.DA
                                 if (!reader.IsDBNull(cmdMaliat)) theData.Maliat = Convert.ToDecimal(reader[cmdMaliat]);
                                 if (!reader.IsDBNull(cmdAvarez)) theData.Avarez = Convert.ToDecimal(reader[cmdAvarez]);
                                 if (!reader.IsDBNull(cmdPercentDiscount)) theData.PercentDiscount = Convert.ToDecimal(reader[cmdPercentDiscount]);
-                                if (!reader.IsDBNull(cmdPercentTamamShodehAfterMaliatAvarez)) theData.PhiTamamShodehAfterMaliatAvarez = Convert.ToDecimal(reader[cmdPercentTamamShodehAfterMaliatAvarez]);
+                                if (!reader.IsDBNull(cmdPhiTamamShodehAfterMaliatAvarez)) theData.PhiTamamShodehAfterMaliatAvarez = Convert.ToDecimal(reader[cmdPhiTamamShodehAfterMaliatAvarez]);
                                 if (!reader.IsDBNull(cmdMasrafkonandehPrice)) theData.MasrafkonandehPrice = Convert.ToDecimal(reader[cmdMasrafkonandehPrice]);
                                 
                                 theResult.Add(theData);

@@ -88,24 +88,24 @@ namespace BridaRel.DA
                                
                                 while (theReader.Read())
                                 {
-                                    Product_AnbarDATA double_pass_reg =
+                                    Product_AnbarDATA theData =
                                       new Product_AnbarDATA();
                                     if (!theReader.IsDBNull(Product_AnbarIDCol))
-                                        double_pass_reg.Product_AnbarId =
+                                        theData.Product_AnbarId =
                                            Convert.ToInt32(theReader[Product_AnbarIDCol]);
                                     if (!theReader.IsDBNull(ProductIdCol))
-                                        double_pass_reg.ProductId =
+                                        theData.ProductId =
                                          Convert.ToInt32(theReader[ProductIdCol]);
                                    if (!theReader.IsDBNull(AnbarIdCol))
-                                        double_pass_reg.AnbarId =
+                                        theData.AnbarId =
                                       Convert.ToInt32(theReader[AnbarIdCol]);
                                         if (!theReader.IsDBNull(ExistCol))
-                                        double_pass_reg.Exist =
+                                        theData.Exist =
                                         Convert.ToDecimal(theReader[ExistCol]);
                                     if (!theReader.IsDBNull(FirstExistCol))
-                                        double_pass_reg.FirstExist =
+                                        theData.FirstExist =
                                          Convert.ToDecimal(theReader[FirstExistCol]);
-                                        list.Add(double_pass_reg);
+                                        list.Add(theData);
                                 }
                             }
                         }
@@ -123,7 +123,7 @@ namespace BridaRel.DA
         public decimal GetExistOfProduct(
            int AnbarId, int ProductId)
         {
-            decimal double_exist =new decimal();      
+            decimal theExist = 0;      
              
 
                 using (SqlConnection theConnection =
@@ -152,7 +152,7 @@ namespace BridaRel.DA
                             // Open the data connection.
                             theConnection.Open();
                             object returnObject = theCommand.ExecuteScalar();                               
-                            double_exist = Convert.ToDecimal(returnObject);
+                            theExist = Convert.ToDecimal(returnObject);
 
                             
                           }
@@ -162,7 +162,7 @@ namespace BridaRel.DA
                         }
                     }
                 }
-            return double_exist;
+            return theExist;
         }
 
     }

@@ -157,11 +157,11 @@ namespace BridaRel.DA
              for (int i = 1; i < SanadDTO_List.Count; i++)
             {
 
-                decimal QNj = SanadDTO_List[i-1].Mandeh;
-                decimal QN0 = QNj + SanadDTO_List[i].Bed - SanadDTO_List[i].Bes;
+                decimal PrevMandeh = SanadDTO_List[i-1].Mandeh;
+                decimal NewMandeh = PrevMandeh + SanadDTO_List[i].Bed - SanadDTO_List[i].Bes;
 
-                SanadDTO_List[i].Mandeh = QN0;
-                SanadDTO_List[i].AbsMandeh = Math.Abs(QN0);
+                SanadDTO_List[i].Mandeh = NewMandeh;
+                SanadDTO_List[i].AbsMandeh = Math.Abs(NewMandeh);
 
                 if (SanadDTO_List[i].Mandeh > 0)
                     SanadDTO_List[i].Tashkhis = "بد";
@@ -509,11 +509,11 @@ namespace BridaRel.DA
                         theItem.SanadDate = SanadDTO_List_Temp[i].SanadDate;
 
                         theItem.Comment = SanadDTO_List_Temp[i].Comment;
-                        string ComentLine = theSarfaslDA.GetSarfaslNameByCode(theSanadDATA.SanadDetails[j].Col_Code + theSanadDATA.SanadDetails[j].Moien_Code + theSanadDATA.SanadDetails[j].Tafzili_Code);
+                        string SarfaslName = theSarfaslDA.GetSarfaslNameByCode(theSanadDATA.SanadDetails[j].Col_Code + theSanadDATA.SanadDetails[j].Moien_Code + theSanadDATA.SanadDetails[j].Tafzili_Code);
                         if (_InvoiceId == 0)
-                            theItem.CommentLine = ComentLine + " بر اساس سند شماره ";
+                            theItem.CommentLine = SarfaslName + " بر اساس سند شماره ";
                         else
-                            theItem.CommentLine = ComentLine + " بر اساس فاکتور شماره ";
+                            theItem.CommentLine = SarfaslName + " بر اساس فاکتور شماره ";
 
 
                         theItem.Few = 1;
@@ -752,11 +752,11 @@ namespace BridaRel.DA
                             theItem.SanadDate = SanadDTO_List_Temp[i].SanadDate;
 
                             theItem.Comment = SanadDTO_List_Temp[i].Comment;
-                            string ComentLine = theSarfaslDA.GetSarfaslNameByCode(theSanadDATA.SanadDetails[j].Col_Code + theSanadDATA.SanadDetails[j].Moien_Code + theSanadDATA.SanadDetails[j].Tafzili_Code);
+                            string SarfaslName = theSarfaslDA.GetSarfaslNameByCode(theSanadDATA.SanadDetails[j].Col_Code + theSanadDATA.SanadDetails[j].Moien_Code + theSanadDATA.SanadDetails[j].Tafzili_Code);
                             if (_InvoiceId == 0)
-                                theItem.CommentLine = ComentLine + " بر اساس سند شماره ";
+                                theItem.CommentLine = SarfaslName + " بر اساس سند شماره ";
                             else
-                                theItem.CommentLine = ComentLine + " بر اساس فاکتور شماره ";
+                                theItem.CommentLine = SarfaslName + " بر اساس فاکتور شماره ";
                             theItem.Few = 1;
                             if (theSanadDATA.SanadDetails[j].Bes > 0)
                                 theItem.Price = theSanadDATA.SanadDetails[j].Bes;
@@ -837,11 +837,11 @@ namespace BridaRel.DA
             for (int i = 1; i < SanadDTO_List.Count; i++)
             {
 
-                decimal QNj = SanadDTO_List[i-1].Mandeh;
-                decimal QN0 = QNj + SanadDTO_List[i].Bed - SanadDTO_List[i].Bes;
+                decimal PrevMandeh = SanadDTO_List[i-1].Mandeh;
+                decimal NewMandeh = PrevMandeh + SanadDTO_List[i].Bed - SanadDTO_List[i].Bes;
 
-                SanadDTO_List[i].Mandeh = QN0;
-                SanadDTO_List[i].AbsMandeh = Math.Abs(QN0);
+                SanadDTO_List[i].Mandeh = NewMandeh;
+                SanadDTO_List[i].AbsMandeh = Math.Abs(NewMandeh);
 
                 if (SanadDTO_List[i].Mandeh > 0)
                     SanadDTO_List[i].Tashkhis = "بد";

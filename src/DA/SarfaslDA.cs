@@ -241,11 +241,11 @@ namespace BridaRel.DA
 
             for (int i = 0; i < TempList1.Count; i++)
             {
-                string Temp2Digit;
+                string TempColCode;
 
-                Temp2Digit = TempList1[i].SarfaslCode.Substring(0, 3);
+                TempColCode = TempList1[i].SarfaslCode.Substring(0, 3);
     
-                IList<SarfaslDTO> TempList5 = FindDTO(" where (dbo.sarfasl.Col_Code = '" + Temp2Digit + "') AND (dbo.sarfasl.Moien_Code <> '') AND (dbo.sarfasl.Tafzili_Code = '')");
+                IList<SarfaslDTO> TempList5 = FindDTO(" where (dbo.sarfasl.Col_Code = '" + TempColCode + "') AND (dbo.sarfasl.Moien_Code <> '') AND (dbo.sarfasl.Tafzili_Code = '')");
 
                 if (TempList5.Count > 0)
                 {
@@ -270,14 +270,14 @@ namespace BridaRel.DA
 
             for (int i = 0; i < TempList2.Count; i++)
             {
-                string Temp2Digit;
-                string Temp4Digit;
+                string TempColCode;
+                string TempMoienCode;
 
-                Temp2Digit = TempList2[i].SarfaslCode.Substring(0, 3);
-                Temp4Digit = ""; ;
+                TempColCode = TempList2[i].SarfaslCode.Substring(0, 3);
+                TempMoienCode = ""; ;
                 if (TempList2[i].SarfaslCode.Length > 3)
-                    Temp4Digit = TempList2[i].SarfaslCode.Substring(3, 4);
-                IList<SarfaslDTO> TempList6 = FindDTO(" where (dbo.sarfasl.Col_Code = '" + Temp2Digit + "') AND (dbo.sarfasl.Moien_Code = '" + Temp4Digit + " ') AND (dbo.sarfasl.Tafzili_Code <> '')");
+                    TempMoienCode = TempList2[i].SarfaslCode.Substring(3, 4);
+                IList<SarfaslDTO> TempList6 = FindDTO(" where (dbo.sarfasl.Col_Code = '" + TempColCode + "') AND (dbo.sarfasl.Moien_Code = '" + TempMoienCode + " ') AND (dbo.sarfasl.Tafzili_Code <> '')");
                 if (TempList6.Count > 0)
                 {
                     for (int j = 0; j < TempList6.Count; j++)

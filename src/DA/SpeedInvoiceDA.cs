@@ -762,11 +762,11 @@ namespace BridaRel.DA
                 }
             }
 
-            DeleteTempFromPockectPc(User_Id);
+            DeleteTempFromPocketPc(User_Id);
          
         }//DeleteOfSpeedMovaghatByUserId
 
-        private void DeleteTempFromPockectPc(Int32 User_Id)
+        private void DeleteTempFromPocketPc(Int32 User_Id)
         {
             using (SqlConnection theConnection = new SqlConnection(_ConSTR))
             {
@@ -861,7 +861,7 @@ namespace BridaRel.DA
                 }
             }
 
-            DeleteTempFromPockectPc(User_Id);
+            DeleteTempFromPocketPc(User_Id);
         }//DeleteOfSpeedMovaghatOfPocketPcByUserId
 
         private IList<ForooshRoozanehDTO> FindForooshRoozanehDTO(Int32 _UserId, String _InvoiceType,String _MiladiFromDate)

@@ -34,11 +34,11 @@ namespace BridaRel.DA
                     try
                     {
                         con.Open();
-                        using (SqlDataAdapter myCommand = new SqlDataAdapter(cmd))
+                        using (SqlDataAdapter theAdapter = new SqlDataAdapter(cmd))
                         {
-                            myCommand.SelectCommand = cmd;
-                            myCommand.SelectCommand.CommandTimeout = 0;
-                            myCommand.Fill(MyDataSet, "TolidFormula");
+                            theAdapter.SelectCommand = cmd;
+                            theAdapter.SelectCommand.CommandTimeout = 0;
+                            theAdapter.Fill(MyDataSet, "TolidFormula");
                         }
                     }
                     catch (Exception)
