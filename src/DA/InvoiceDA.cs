@@ -49,7 +49,6 @@ namespace BridaRel.DA
                     }
                     catch (Exception ex)
                     {
-                        var err_msg = ex;
                         invoice = null;
                     }
                 }
@@ -92,7 +91,6 @@ namespace BridaRel.DA
                         }
                         catch (Exception ex)
                         {
-                            var err_msg = ex;
                             invoice = null;
                         }
                     }
@@ -378,7 +376,7 @@ namespace BridaRel.DA
 
         public decimal RetLastPurchasePriceForInvoice(int ProductId, String _Date)
         {
-            decimal Price = default(decimal);
+            decimal Price = 0;
 
             CommonDA CommonDA = new CommonDA();
 

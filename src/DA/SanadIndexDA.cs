@@ -52,7 +52,6 @@ namespace BridaRel.DA
                             catch (Exception ex)
                             {
                                 TempInvoiceId = 0;
-                                Exception tempEx = ex;
                             }
                             return TempInvoiceId;
 

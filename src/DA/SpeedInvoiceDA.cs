@@ -117,7 +117,7 @@ namespace BridaRel.DA
                     theCommand.CommandText += "   ORDER BY dbo.SpeedInvoice.StartDate, dbo.SpeedInvoice.UserId, dbo.Users.UserName ";
 
                     theCommand.Parameters.Clear();
-                    theCommand.Parameters.AddWithValue("@InvoiceType", (object)InvoiceType ?? "");
+                    theCommand.Parameters.AddWithValue("@InvoiceType", InvoiceType ?? "");
 
 
                     try
@@ -175,7 +175,7 @@ namespace BridaRel.DA
                     theCommand.CommandText += " AND (UserId=@UserId) AND (StartDate=@StartDate)";
                     theCommand.Parameters.Clear();
                     theCommand.Parameters.AddWithValue("@UserId", UserId);
-                    theCommand.Parameters.AddWithValue("@InvoiceType", (object)InvoiceType ?? "");
+                    theCommand.Parameters.AddWithValue("@InvoiceType", InvoiceType ?? "");
                     theCommand.Parameters.AddWithValue("@StartDate", MiladiDate);
                     
                     try
@@ -220,8 +220,8 @@ namespace BridaRel.DA
                     theCommand.Parameters.Clear();
                     theCommand.Parameters.AddWithValue("@UserId", User_Id);
                     theCommand.Parameters.AddWithValue("@InvoiceType",InvoiceType);
-                    theCommand.Parameters.AddWithValue("@FromDate", (object)MiladiFromDate ?? "");
-                    theCommand.Parameters.AddWithValue("@ToDate", (object)MiladiToDate ?? "");
+                    theCommand.Parameters.AddWithValue("@FromDate", MiladiFromDate ?? "");
+                    theCommand.Parameters.AddWithValue("@ToDate", MiladiToDate ?? "");
                     
 
                     try
@@ -267,8 +267,8 @@ namespace BridaRel.DA
                     theCommand.Parameters.Clear();
                     theCommand.Parameters.AddWithValue("@UserId", User_Id );
                     theCommand.Parameters.AddWithValue("@InvoiceType", InvoiceType);
-                    theCommand.Parameters.AddWithValue("@FromDate", (object)MiladiFromDate ?? "");
-                    theCommand.Parameters.AddWithValue("@ToDate", (object)MiladiToDate ?? "");
+                    theCommand.Parameters.AddWithValue("@FromDate", MiladiFromDate ?? "");
+                    theCommand.Parameters.AddWithValue("@ToDate", MiladiToDate ?? "");
 
 
                     try
@@ -314,8 +314,8 @@ namespace BridaRel.DA
                     theCommand.Parameters.Clear();
                     theCommand.Parameters.AddWithValue("@UserId", User_Id);
                     theCommand.Parameters.AddWithValue("@InvoiceType", _InvoiceType);
-                    theCommand.Parameters.AddWithValue("@FromDate", (object)_MiladiFromDate ?? "");
-                    theCommand.Parameters.AddWithValue("@ToDate", (object)_MiladiToDate ?? "");
+                    theCommand.Parameters.AddWithValue("@FromDate", _MiladiFromDate ?? "");
+                    theCommand.Parameters.AddWithValue("@ToDate", _MiladiToDate ?? "");
 
 
                     try
@@ -362,8 +362,8 @@ namespace BridaRel.DA
                     theCommand.Parameters.Clear();
                     theCommand.Parameters.AddWithValue("@UserId", User_Id);
                     theCommand.Parameters.AddWithValue("@InvoiceType", _InvoiceType);
-                    theCommand.Parameters.AddWithValue("@FromDate", (object)_MiladiFromDate ?? "");
-                    theCommand.Parameters.AddWithValue("@ToDate", (object)_MiladiToDate ?? "");
+                    theCommand.Parameters.AddWithValue("@FromDate", _MiladiFromDate ?? "");
+                    theCommand.Parameters.AddWithValue("@ToDate", _MiladiToDate ?? "");
 
 
                     try
@@ -408,8 +408,8 @@ namespace BridaRel.DA
 
                     theCommand.Parameters.Clear();
                     theCommand.Parameters.AddWithValue("@UserId", User_Id);
-                    theCommand.Parameters.AddWithValue("@FromDate", (object)_MiladiFromDate ?? "");
-                    theCommand.Parameters.AddWithValue("@ToDate", (object)_MiladiToDate ?? "");
+                    theCommand.Parameters.AddWithValue("@FromDate", _MiladiFromDate ?? "");
+                    theCommand.Parameters.AddWithValue("@ToDate", _MiladiToDate ?? "");
                     
 
 
@@ -456,8 +456,8 @@ namespace BridaRel.DA
                     theCommand.Parameters.Clear();
                     theCommand.Parameters.AddWithValue("@UserId", User_Id);
                     theCommand.Parameters.AddWithValue("@InvoiceType", _InvoiceType);
-                    theCommand.Parameters.AddWithValue("@FromDate", (object)_MiladiFromDate ?? "");
-                    theCommand.Parameters.AddWithValue("@ToDate", (object)_MiladiToDate ?? "");
+                    theCommand.Parameters.AddWithValue("@FromDate", _MiladiFromDate ?? "");
+                    theCommand.Parameters.AddWithValue("@ToDate", _MiladiToDate ?? "");
 
 
                     try
@@ -503,8 +503,8 @@ namespace BridaRel.DA
                     theCommand.Parameters.Clear();
                     theCommand.Parameters.AddWithValue("@UserId", User_Id);
                     theCommand.Parameters.AddWithValue("@InvoiceType", _InvoiceType);
-                    theCommand.Parameters.AddWithValue("@FromDate", (object)_MiladiFromDate ?? "");
-                    theCommand.Parameters.AddWithValue("@ToDate", (object)_MiladiToDate ?? "");
+                    theCommand.Parameters.AddWithValue("@FromDate", _MiladiFromDate ?? "");
+                    theCommand.Parameters.AddWithValue("@ToDate", _MiladiToDate ?? "");
 
 
                     try
@@ -551,8 +551,8 @@ namespace BridaRel.DA
                     theCommand.Parameters.Clear();
                     theCommand.Parameters.AddWithValue("@UserId", User_Id);
                     theCommand.Parameters.AddWithValue("@InvoiceType", _InvoiceType);
-                    theCommand.Parameters.AddWithValue("@FromDate", (object)_MiladiFromDate ?? "");
-                    theCommand.Parameters.AddWithValue("@ToDate", (object)_MiladiToDate ?? "");
+                    theCommand.Parameters.AddWithValue("@FromDate", _MiladiFromDate ?? "");
+                    theCommand.Parameters.AddWithValue("@ToDate", _MiladiToDate ?? "");
 
 
                     try
@@ -599,8 +599,8 @@ namespace BridaRel.DA
                     theCommand.Parameters.Clear();
                     theCommand.Parameters.AddWithValue("@UserId", User_Id);
                     theCommand.Parameters.AddWithValue("@InvoiceType", _InvoiceType);
-                    theCommand.Parameters.AddWithValue("@FromDate", (object)_MiladiFromDate ?? "");
-                    theCommand.Parameters.AddWithValue("@ToDate", (object)_MiladiToDate ?? "");
+                    theCommand.Parameters.AddWithValue("@FromDate", _MiladiFromDate ?? "");
+                    theCommand.Parameters.AddWithValue("@ToDate", _MiladiToDate ?? "");
 
 
                     try
@@ -728,7 +728,7 @@ namespace BridaRel.DA
                     theCommand.Parameters.Clear();
                     theCommand.Parameters.AddWithValue("@UserId", User_Id);
                     theCommand.Parameters.AddWithValue("@InvoiceType", _InvoiceType);
-                    theCommand.Parameters.AddWithValue("@StartDate", (object)_MiladiFromDate ?? "");
+                    theCommand.Parameters.AddWithValue("@StartDate", _MiladiFromDate ?? "");
 
                     try
                     {
@@ -906,7 +906,7 @@ namespace BridaRel.DA
                     theCommand.Parameters.Clear();
                     theCommand.Parameters.AddWithValue("@UserId", _UserId);
                     theCommand.Parameters.AddWithValue("@InvoiceType", _InvoiceType);
-                    theCommand.Parameters.AddWithValue("@StartDate", (object)_MiladiFromDate ?? "");
+                    theCommand.Parameters.AddWithValue("@StartDate", _MiladiFromDate ?? "");
 
                     try
                     {
