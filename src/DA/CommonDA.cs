@@ -230,7 +230,6 @@ namespace BridaRel.DA
             {
                 RetValue = false;
 
-               Exception ex1 = ex;
             }
            
             return RetValue;
@@ -309,12 +308,10 @@ namespace BridaRel.DA
             _000000[8] = "هشتصد";
             _000000[9] = "نهصد";
 
-            const string _9 = "هزار";
             const string Digit4 = "هزار";
-            const string _10 = "ميليون";
-            const string _13 = "ميليارد";
+            const string Digit7 = "ميليون";
             const string Digit10 = "ميليارد";
-            const string _16 = "تريليون";
+            const string Digit13 = "تريليون";
 
 
             string mystr = x;
@@ -365,7 +362,7 @@ namespace BridaRel.DA
                         myvalue = " و " + GetFigures(Newx);
                     }
                     Newx = Convert.ToString(Convert.ToDouble(mystr.Substring(0, 1)));
-                    myvalue = GetFigures(Newx) + _9 + myvalue;
+                    myvalue = GetFigures(Newx) + Digit4 + myvalue;
 
                     break;
                 case 5:
@@ -375,7 +372,7 @@ namespace BridaRel.DA
                         myvalue = " و " + GetFigures(Newx);
                     }
                     Newx = Convert.ToString(Convert.ToDouble(mystr.Substring(0, 2)));
-                    myvalue = GetFigures(Newx) + _9 + myvalue;
+                    myvalue = GetFigures(Newx) + Digit4 + myvalue;
                     break;
                 case 6:
                     if (Convert.ToInt32(mystr.Substring(mystr.Length - 5, 5)) != 0)
@@ -386,7 +383,7 @@ namespace BridaRel.DA
                             myvalue = " و " + GetFigures(Newx);
                         }
                         Newx = Convert.ToString(Convert.ToDouble(mystr.Substring(0, 3)));
-                        myvalue = GetFigures(Newx) + _9 + myvalue;
+                        myvalue = GetFigures(Newx) + Digit4 + myvalue;
                     }
                     else
                         myvalue = _000000[(int)Math.Round(Convert.ToDouble(mystr.Substring(0, 1)))] + " " + Digit4;
@@ -399,7 +396,7 @@ namespace BridaRel.DA
                     }
 
                     Newx = Convert.ToString(Convert.ToDouble(mystr.Substring(0, 1)));
-                    myvalue = GetFigures(Newx) + _10 + myvalue;
+                    myvalue = GetFigures(Newx) + Digit7 + myvalue;
                     break;
                 case 8:
                     if (Convert.ToInt32(mystr.Substring(mystr.Length - 6, 6)) > 0)
@@ -408,7 +405,7 @@ namespace BridaRel.DA
                         myvalue = " و " + GetFigures(Newx);
                     }
                     Newx = Convert.ToString(Convert.ToDouble(mystr.Substring(0, 2)));
-                    myvalue = GetFigures(Newx) + _10 + myvalue;
+                    myvalue = GetFigures(Newx) + Digit7 + myvalue;
                     break;
                 case 9:
                     if (Convert.ToInt32(mystr.Substring(mystr.Length - 6, 6)) > 0)
@@ -417,7 +414,7 @@ namespace BridaRel.DA
                         myvalue = " و " + GetFigures(Newx);
                     }
                     Newx = Convert.ToString(Convert.ToDouble(mystr.Substring(0, 3)));
-                    myvalue = GetFigures(Newx) + _10 + myvalue;
+                    myvalue = GetFigures(Newx) + Digit7 + myvalue;
                     break;
                 case 10:
 
@@ -427,7 +424,7 @@ namespace BridaRel.DA
                         myvalue = " و " + GetFigures(Newx);
                     }
                     Newx = Convert.ToString(Convert.ToDouble(mystr.Substring(0, 1)));
-                    myvalue = GetFigures(Newx) + _13 + myvalue;
+                    myvalue = GetFigures(Newx) + Digit10 + myvalue;
                     break;
                 case 11:
                     if (Convert.ToInt32(mystr.Substring(mystr.Length - 9, 9)) > 0)
@@ -436,7 +433,7 @@ namespace BridaRel.DA
                         myvalue = " و " + GetFigures(Newx);
                     }
                     Newx = Convert.ToString(Convert.ToDouble(mystr.Substring(0, 2)));
-                    myvalue = GetFigures(Newx) + _13 + myvalue;
+                    myvalue = GetFigures(Newx) + Digit10 + myvalue;
                     break;
                 case 12:
                     if ((int.Parse(mystr.Substring(mystr.Length - 9, 9)) > 0))
@@ -454,7 +451,7 @@ namespace BridaRel.DA
                         myvalue = " و " + GetFigures(Newx);
                     }
                     Newx = Convert.ToString(Convert.ToDouble(mystr.Substring(0, 1)));
-                    myvalue = GetFigures(Newx) + _16 + myvalue;
+                    myvalue = GetFigures(Newx) + Digit13 + myvalue;
                     break;
                 case 14:
                     if ((double.Parse(mystr.Substring(mystr.Length - 12, 12)) > 0.0))
@@ -463,7 +460,7 @@ namespace BridaRel.DA
                         myvalue = " و " + GetFigures(Newx);
                     }
                     Newx = Convert.ToString(Convert.ToDouble(mystr.Substring(0, 2)));
-                    myvalue = GetFigures(Newx) + _16 + myvalue;
+                    myvalue = GetFigures(Newx) + Digit13 + myvalue;
                     break;
                 case 15:
                     if ((double.Parse(mystr.Substring(mystr.Length - 12, 12)) > 0.0))
@@ -472,7 +469,7 @@ namespace BridaRel.DA
                         myvalue = " و " + GetFigures(Newx);
                     }
                     Newx = Convert.ToString(Convert.ToDouble(mystr.Substring(0, 3)));
-                    myvalue = GetFigures(Newx) + _16 + myvalue;
+                    myvalue = GetFigures(Newx) + Digit13 + myvalue;
                     break;
             }
 
