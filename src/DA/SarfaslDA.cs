@@ -274,7 +274,7 @@ namespace BridaRel.DA
                 string TempMoienCode;
 
                 TempColCode = TempList2[i].SarfaslCode.Substring(0, 3);
-                TempMoienCode = ""; ;
+                TempMoienCode = "";
                 if (TempList2[i].SarfaslCode.Length > 3)
                     TempMoienCode = TempList2[i].SarfaslCode.Substring(3, 4);
                 IList<SarfaslDTO> TempList6 = FindDTO(" where (dbo.sarfasl.Col_Code = '" + TempColCode + "') AND (dbo.sarfasl.Moien_Code = '" + TempMoienCode + " ') AND (dbo.sarfasl.Tafzili_Code <> '')");
