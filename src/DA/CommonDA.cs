@@ -112,17 +112,23 @@ namespace BridaRel.DA
             m_sqlcommand.Parameters.AddWithValue("@TableName", TableName);
 
             m_sqlconn.Open();
-            SqlDataReader rd;
-            rd = m_sqlcommand.ExecuteReader();
-
-
-            if (rd.Read())
+            try
             {
-                RetValue = Convert.ToInt32(rd["LastId"]);
-            }
+                SqlDataReader rd;
+                rd = m_sqlcommand.ExecuteReader();
 
-            rd.Close();
-            m_sqlconn.Close();
+
+                if (rd.Read())
+                {
+                    RetValue = Convert.ToInt32(rd["LastId"]);
+                }
+
+                rd.Close();
+            }
+            finally
+            {
+                m_sqlconn.Close();
+            }
 
             return RetValue;
         }
@@ -730,11 +736,11 @@ namespace BridaRel.DA
             string myMin = Convert.ToString(DateTime.Now.Minute);
             string mySec = Convert.ToString(DateTime.Now.Second);
 
-            if (Convert.ToInt32(myHour) > 12)
+            if (Convert.ToInt32(myHour) >= 12)
             {
-                myHour = (Convert.ToInt32(myHour) - 12).ToString();
                 AmPm = "بعد از ظهر";
             }
+            myHour = ((Convert.ToInt32(myHour) + 11) % 12 + 1).ToString();
             
             if (myHour.Length == 1)
                 myHour = "0" + myHour;
@@ -1135,7 +1141,10 @@ namespace BridaRel.DA
                     return 0;
                 }
                 else
+                {
+                    regkey.Close();
                     return 3;
+                }
             }
             catch
             {
@@ -1160,6 +1169,7 @@ namespace BridaRel.DA
             }
             catch
             {
+                regkey.Close();
                 return 2;
             }
 
@@ -1174,7 +1184,7 @@ namespace BridaRel.DA
 
             try
             {
-                regkey.CreateSubKey(APPRegPath + SubKey);
+                regkey.CreateSubKey(APPRegPath + SubKey).Close();
                 regkey = regkey.OpenSubKey(APPRegPath + SubKey, true);
 
                 if (regkey == null)
@@ -1189,6 +1199,7 @@ namespace BridaRel.DA
             }
             catch
             {
+                regkey.Close();
                 return 2;
             }
 
