@@ -301,7 +301,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception)
                     {
-                        DataList = null;
+                        throw;
                     }
                 }
             }

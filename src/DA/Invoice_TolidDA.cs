@@ -279,6 +279,7 @@ namespace BridaRel.DA
                             {
                                 lResult = 0;
                                 trans.Rollback();
+                                throw;
                             }
                         }
 
@@ -288,6 +289,7 @@ namespace BridaRel.DA
                     catch (Exception e)
                     {
                         lResult = 0;
+                        throw;
                     }
                 }
             }

@@ -902,7 +902,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ex)
                     {
-                        Item = null;
+                        throw;
                     }
                 }
             }
@@ -985,7 +985,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ex)
                     {
-
+                        throw;
                     }
                 }
             }
@@ -1042,6 +1042,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
                 }
             }

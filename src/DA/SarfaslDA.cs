@@ -88,7 +88,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ex)
                     {
-                        Sarfasl_Data = null;
+                        throw;
                     }
                 }
             }
@@ -128,6 +128,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
 
                 }

@@ -150,6 +150,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ec)
                     {
+                        throw;
                     }//catch
 
                 }
@@ -194,6 +195,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ec)
                     {
+                        throw;
                     }//catch
 
                 }
@@ -242,6 +244,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ec)
                     {
+                        throw;
                     }//catch
 
                 }
@@ -289,6 +292,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ec)
                     {
+                        throw;
                     }//catch
 
                 }
@@ -336,6 +340,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ec)
                     {
+                        throw;
                     }//catch
 
                 }
@@ -384,6 +389,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ec)
                     {
+                        throw;
                     }//catch
 
                 }
@@ -431,6 +437,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ec)
                     {
+                        throw;
                     }//catch
 
                 }
@@ -478,6 +485,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ec)
                     {
+                        throw;
                     }//catch
 
                 }
@@ -525,6 +533,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ec)
                     {
+                        throw;
                     }//catch
 
                 }
@@ -573,6 +582,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ec)
                     {
+                        throw;
                     }//catch
 
                 }
@@ -621,6 +631,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ec)
                     {
+                        throw;
                     }//catch
 
                 }
@@ -938,6 +949,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception ec)
                     {
+                        throw;
                     }//catch
 
                 }

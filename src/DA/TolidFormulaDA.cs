@@ -43,6 +43,7 @@ namespace BridaRel.DA
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                 }
             }
