@@ -277,7 +277,6 @@ namespace BridaRel.DA
                             }
                             catch (Exception e)
                             {
-                                lResult = 0;
                                 trans.Rollback();
                                 throw;
                             }
@@ -288,7 +287,6 @@ namespace BridaRel.DA
                     }
                     catch (Exception e)
                     {
-                        lResult = 0;
                         throw;
                     }
                 }
